@@ -1,0 +1,30 @@
+namespace Adman
+{
+	/// <summary>
+	/// Список состояний показа рекламы.
+	/// </summary>
+	public enum AdmanState
+	{
+		/// <summary>
+		/// Values are explicit, so reordering the members keeps the numbers.
+		/// </summary>
+		Initial = 0,
+		FetchingInfo = 1,
+		FirstQuartile = 2,
+		Midpoint = 3,
+		SecondQuartile = 4,
+		ThirdQuartile = 5,
+		ReadyForPlayback = 6,
+		MissingAd = 7,
+		PlaybackAction = 8,
+		Playing = 9,
+		Rewind = 10,
+		Paused = 11,
+		Impression = 12,
+		PlaybackStarted = 13,
+		PlaybackResumed = 14,
+		PlaybackStopped = 15,
+		PlaybackCompleted = 16,
+		Error = 17
+	}
+}

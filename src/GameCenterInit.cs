@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class GameCenterInit : MonoBehaviour
+{
+    /// <summary>
+    /// Empty Awake; the component adds no behaviour at runtime.
+    /// </summary>
+    void Awake()
+    {
+    }
+}
