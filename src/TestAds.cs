@@ -32,15 +32,16 @@ public class TestAds : MonoBehaviour
     {
         loadingPanel.SetActive(true);
 
-        // The listener is added on enable and removed on disable, so a hidden screen gets no
+        // The listeners are added on enable and removed on disable, so a hidden screen gets no
         // callbacks.
         GBNHZinit.AddOnLoadListener(OnAdsLoad);
-        
+        LANRIDORCloud.AddOnLoadListener(OnLoad);
     }
 
     void OnDisable()
     {
         GBNHZinit.RemoveOnLoadListener(OnAdsLoad);
+        LANRIDORCloud.RemoveOnLoadListener(OnLoad);
     }
 
     void OnAdsLoad(bool ok)
