@@ -2,7 +2,7 @@ using UnityEngine;
 using Managers;
 
 /// <summary>
-/// Starts the named sound at volume 0.4 as soon as the object wakes.
+/// Starts the named music at volume 0.4 as soon as the object wakes; music already playing goes on.
 /// </summary>
 public class MusicToggle : MonoBehaviour {
 
@@ -10,6 +10,6 @@ public class MusicToggle : MonoBehaviour {
 
 	void Awake ()
     {
-        AudioManager.PlaySound(musicName, 0.4f);	
+        AudioManager.PlayMusic(musicName, 0.4f);	
 	}
 }
