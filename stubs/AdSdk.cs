@@ -19,7 +19,7 @@ public static class GBNHZinit
     {
         Engine.EndOfFrame += () =>
         {
-            if (Engine.Frame != 1) return;
+            if (Engine.FramesDone != 1) return;
             foreach (Action<bool> listener in listeners.ToArray()) Engine.Safe(() => listener(false));
         };
     }
@@ -28,7 +28,7 @@ public static class GBNHZinit
     public static void AddOnLoadListener(Action<bool> listener)
     {
         listeners.Add(listener);
-        if (Engine.Frame >= 1) listener(false);
+        if (Engine.FramesDone >= 1) listener(false);
     }
 
     public static void RemoveOnLoadListener(Action<bool> listener) { listeners.Remove(listener); }

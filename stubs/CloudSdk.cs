@@ -18,7 +18,7 @@ public static class LANRIDORCloud
     {
         Engine.EndOfFrame += () =>
         {
-            if (Engine.Frame != 1) return;
+            if (Engine.FramesDone != 1) return;
             foreach (Action<string, bool> listener in listeners.ToArray()) Report(listener);
         };
     }
@@ -36,7 +36,7 @@ public static class LANRIDORCloud
     public static void AddOnLoadListener(Action<string, bool> listener)
     {
         listeners.Add(listener);
-        if (Engine.Frame >= 1) Report(listener);
+        if (Engine.FramesDone >= 1) Report(listener);
     }
 
     public static void RemoveOnLoadListener(Action<string, bool> listener) { listeners.Remove(listener); }
