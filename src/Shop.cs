@@ -138,9 +138,8 @@ public class Shop : MonoBehaviour {
 
         buyItemButton.SetActive(!isItemBought);
 
-        // For an item that is not bought, selectItemButton keeps its last state.
-        if (isItemBought)
-            selectItemButton.SetActive(!isItemSelected);
+        // Select shows only for a bought item that is not the selected one.
+        selectItemButton.SetActive(isItemBought && !isItemSelected);
 
         if (currentItem == 1)
             watchAdButton.SetActive(!isItemBought);
