@@ -47,8 +47,9 @@ public static class MenuScene
         {
             int id = i;
             GameObject bonus = Kit.Obj("Bonus" + i, bonusesTab);
-            Button upgrade = Kit.Button("UpgradeButton" + i, bonus, () => shop.UpgradeAbility(id));
-            slots[i] = Kit.Add<BonusSlot>(bonus, "priceText", Kit.Text("BonusPrice" + i, upgrade.gameObject), "segmentActive", on, "segmentNotActive", off,
+            Text bonusPrice = Kit.Text("BonusPrice" + i, bonus);
+            Kit.Button("UpgradeButton" + i, bonusPrice.gameObject, () => shop.UpgradeAbility(id));
+            slots[i] = Kit.Add<BonusSlot>(bonus, "priceText", bonusPrice, "segmentActive", on, "segmentNotActive", off,
                 "segments", Enumerable.Range(0, 10).Select(j => Kit.Obj("Segment" + j, bonus).AddComponent<Image>()).ToArray());
         }
         Kit.Set(shop, "items", items, "buyItemButton", buy.gameObject, "selectItemButton", select.gameObject, "watchAdButton", watchAd.gameObject,

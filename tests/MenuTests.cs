@@ -100,7 +100,7 @@ public class MenuTests
     {
         Play.Start("Menu", ("money", 2000), ("bonusLvl2", 9));
         Play.Do("click ShopButton", "click Tab1", "click UpgradeButton2");
-        Assert.True(Pref("bonusLvl2") == 10 && !Play.Shown("BonusPrice2"));
+        Assert.True(Pref("bonusLvl2") == 10 && !Play.Shown("BonusPrice2") && !Play.Shown("UpgradeButton2"));
         Assert.All(Host.Find("Bonus2").GetComponent<BonusSlot>().segments, s => Assert.Equal("segmentActive", s.sprite.name));
     }
 
