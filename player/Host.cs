@@ -98,7 +98,11 @@ public static class Host
         if (button == null) Engine.Say("no button " + name);
         else if (!go.activeInHierarchy) Engine.Say(name + " is hidden");
         else if (!button.interactable) Engine.Say(name + " cannot be pressed");
-        else Engine.Safe(button.onClick.Invoke);
+        else
+        {
+            Engine.Step(button.onClick.Invoke);
+            return;
+        }
         Engine.Step();
     }
 
