@@ -102,9 +102,9 @@ public class FoodMachine : MonoBehaviour
 
     public void TryBreak()
     {
-        // Range gives 0 to 99, so <= 10 breaks the machine on 11 rolls in 100.
+        // Range gives 0 to 99, so < 10 breaks the machine on 10 rolls in 100.
         int chance = Random.Range(0, 100);
-        if(chance <= breakChance)
+        if(chance < breakChance)
         {
             Break();
         }
@@ -145,9 +145,9 @@ public class FoodMachine : MonoBehaviour
         }
         else
         {
-            // Otherwise 81 rolls in 100 succeed; on a failure the button stays up for another try.
+            // Otherwise 80 rolls in 100 succeed; on a failure the button stays up for another try.
             int chance = Random.Range(0, 100);
-            if (chance <= repairChance)
+            if (chance < repairChance)
             {
                 isBroken = false;
                 brokenParticle.Stop();
