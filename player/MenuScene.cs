@@ -16,7 +16,7 @@ public static class MenuScene
         Kit.Obj("Main Camera").tag = "MainCamera";
         GameObject loading = Kit.Text("LoadingPanel", null, "Loading...").gameObject;
         Text money = Kit.Text("Money", null);
-        Kit.Add<GameManager>(Kit.Obj("GameManager"), "adsVerisonStartMoney", 300, "moneyTexts", new[] { money });
+        Kit.Add<GameManager>(Kit.Obj("GameManager"), "adsVerisonStartMoney", 100, "moneyTexts", new[] { money });
         Kit.Add<LoadingManager>(Kit.Obj("LoadingManager"), "loadingPanel", loading);
         var menu = Kit.Add<MenuController>(Kit.Obj("MenuController"), "loadingPanel", loading);
 
