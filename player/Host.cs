@@ -154,9 +154,19 @@ public static class Host
             Text text = go.GetComponent<Text>();
             Button button = go.GetComponent<Button>();
             Collider box = go.GetComponent<Collider>();
-            if (text != null) s.Append("text ").Append(go.name).Append(": ").Append(text.text.Replace("\n", " | ")).Append('\n');
-            if (button != null) s.Append("button ").Append(go.name).Append(button.interactable ? "" : " (cannot be pressed)").Append('\n');
-            if (box != null) s.Append("object ").Append(go.name).Append(" at ").Append(go.transform.position).Append(Tappable(go) ? " (tap)" : "").Append('\n');
+            if (button != null || text != null)
+            {
+                s.Append(button != null ? "button " : "text ").Append(go.name);
+                if (text != null) s.Append(": ").Append(text.text.Replace("\n", " | "));
+                s.Append(button == null || button.interactable ? "\n" : " (cannot be pressed)\n");
+            }
+            if (box != null)
+            {
+                s.Append("object ").Append(go.name).Append(" at ").Append(go.transform.position);
+                Vector3 scale = go.transform.localScale;
+                if (scale.x != 1 || scale.y != 1 || scale.z != 1) s.Append(" scale ").Append(scale);
+                s.Append(Tappable(go) ? " (tap)\n" : "\n");
+            }
         }
         string screen = s.ToString().TrimEnd('\n');
         Engine.Say(screen);
