@@ -131,8 +131,8 @@ public class Machine : MonoBehaviour
     }
 
     /// <summary>
-    /// Walks running totals of percents. With {50, 50}, r 0..50 gives 0 and 51..99 gives 1. Returns
-    /// -1000 when r is above the full sum.
+    /// Walks running totals of percents, so each index gets exactly its percent of r 0..99. With
+    /// {50, 50}, r 0..49 gives 0 and 50..99 gives 1. Returns -1000 when r is at or above the full sum.
     /// </summary>
     private int CalcChances(int r, float lastPercent, float[] chances, int iteration)
     {
@@ -143,7 +143,7 @@ public class Machine : MonoBehaviour
 
         lastPercent += chances[iteration];
 
-        if (r <= lastPercent)
+        if (r < lastPercent)
         {
             return iteration;
         }
