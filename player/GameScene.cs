@@ -5,7 +5,9 @@ using State = UI_Controller.GameState;
 
 /// <summary>
 /// The Game scene, built in code as the scene file would hold it. The camera looks along +z, so each
-/// tappable object (layer 8) sits at its own (x, y).
+/// tappable object (layer 8) sits at its own (x, y). The claw machine's limits (ToyHookMachine) are
+/// x -2.85..-1.85, z 2.5..3.37: the claw starts at (-2.1, 2.5, 3.1) over waypoint 0, the drop zone is
+/// at (-2.6, 2.5, 2.7), the balls rest on the floor with their centres at y 1.2.
 /// </summary>
 public static class GameScene
 {
@@ -106,8 +108,10 @@ public static class GameScene
         }
         Kit.Set(tutorial, "tutors", tutors);
 
-        // Capsule templates, one per rarity in Type order.
+        // Capsule templates, one per rarity in Type order, and the claw machine's balls.
         GameObject[] capsules = { Capsule("Capsule", 0.3f), Capsule("Capsule", 0.3f), Capsule("Capsule", 0.3f), Capsule("Capsule", 0.3f) };
+        var balls = new BallGenerator.BallInfo[4];
+        for (int i = 0; i < 4; i++) balls[i] = new BallGenerator.BallInfo { prefab = Capsule("Ball", 0.6f), count = 1 };
         object[] shared = { "itemParametres", parametres, "commonCapsule", capsules[0], "uncommonCapsule", capsules[1], "rareCapsule", capsules[2], "legendCapsule", capsules[3] };
 
         // The capsule machine.
@@ -125,6 +129,26 @@ public static class GameScene
         Kit.Add<MachineTouchable>(lever.gameObject, "machine", machine);
         Kit.Add<DelieveryZoneTouchable>(tray, "machine", machine);
         Tokens("", capsuleMachine, token, machine, 0.5f, 0.7f);
+
+        // The claw machine: the grabber hangs from the base through its joint; the drop zone is at the claw's top height.
+        GameObject hook = Kit.Obj("HookMachine");
+        GameObject hookBase = Kit.Obj("HookBase", hook, -2.1f, 3f, 3.1f), grabber = Kit.Obj("Grabber", hook, -2.1f, 2.5f, 3.1f);
+        Kit.Add<Rigidbody>(hookBase, "isKinematic", true);
+        Kit.Box(grabber, 0.2f, 0.2f, 0.2f, true);
+        Kit.Add<FixedJoint>(grabber, "connectedBody", hookBase.GetComponent<Rigidbody>());
+        Kit.Add<GrabberRope>(grabber, "ropeLineRenderer", grabber.AddComponent<LineRenderer>(), "ropeAnchorTransform", hookBase.transform);
+        var waypoints = new[] { Kit.Obj("Waypoint0", hook, -2.1f, 1.2f, 3.1f).transform, Kit.Obj("Waypoint1", hook, -2.1f, 1.2f, 2.5f).transform,
+            Kit.Obj("Waypoint2", hook, -2.75f, 1.2f, 2.45f).transform, Kit.Obj("Waypoint3", hook, -1.6f, 1.2f, 3.7f).transform };
+        Kit.Box(Kit.Obj("MachineFloor", hook, -2.35f, 0.8f, 2.95f), 2f, 0.2f, 1.8f).tag = "Machine";
+        Kit.Box(Kit.Obj("ClawDropZone", hook, -2.6f, 2.5f, 2.7f), 0.3f, 0.3f, 0.3f, true).tag = "DelieveryZone";
+        var generator = Kit.Add<BallGenerator>(Kit.Obj("BallGenerator", hook, -2.35f, 1.2f, 2.9f), "balls", balls, "waypoints", waypoints,
+            "spawnBlocker", Kit.Obj("SpawnBlocker", hook, -2.35f, 1.6f, 2.9f));
+        var claw = Kit.Add<ToyHookMachine>(hook, "hookBase", hookBase.transform, "timeText", timeText, "deleiveryZoneSpawnPoint", Kit.Obj("ClawChute", hook, -2.6f, 0.5f, 2.2f).transform);
+        Kit.Set(Kit.Set(claw, shared), Lights("Hook", hook));
+        Kit.Set(claw, "grabber", Kit.Add<Grabber>(grabber, "distanceToCatch", 0.15f, "machine", claw, "rb", grabber.AddComponent<Rigidbody>(), "animator", grabber.AddComponent<Animator>(),
+            "ballParenTransform", Kit.Obj("BallParent", grabber, 0, -0.4f, 0).transform, "itemPrametres", parametres, "ballGenerator", generator));
+        Kit.Add<HookMachineTouchable>(Touch("HookButton", hook, -1.4f, 0.6f, 2f), "hookMachine", claw);
+        Tokens("Hook", hook, token, claw, -2.8f, 2f);
 
         Kit.Add<MusicToggle>(Kit.Obj("Music"), "musicName", "GameMusic");
         Kit.Add<Managers.LoadingManager>(Kit.Obj("LoadingManager"));
@@ -193,7 +217,7 @@ public static class GameScene
             "joystickRareParticle", Kit.Obj(prefix + "RareLight", parent), "joystickLegendParticle", Kit.Obj(prefix + "LegendLight", parent) };
     }
 
-    /// <summary>A capsule template: body, box, animator, shell, model spawn point.</summary>
+    /// <summary>A capsule template (a ball of the claw machine when named Ball): body, box, animator, shell, model spawn point.</summary>
     private static GameObject Capsule(string name, float size)
     {
         GameObject go = Kit.Obj(name);

@@ -37,7 +37,7 @@ public class Tutorial : MonoBehaviour {
                     tutors[i].SetActive(true);
             }
 
-            if (id == 1)
+            if (id == 1 && machine != null)
             {
                 // RememberItem must be called first, otherwise the arrow points at slot 0.
                 arrowForRememberedItem.position = Camera.main.WorldToScreenPoint(machine.GetSlotPosition(rememberedItem));

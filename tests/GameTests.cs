@@ -6,7 +6,7 @@ using Xunit;
 /// <summary>The Game scene's token shop, capsule machine, opening, tutorial, collection and reset (jobs 7, 8, 9, 11, 12, 13).</summary>
 public class GameTests
 {
-    private static void Start(params (string, int)[] prefs)
+    internal static void Start(params (string, int)[] prefs)
     {
         Play.Start("Game", prefs.Append(("TutorialCompleted", 1)).ToArray());
     }
