@@ -1,14 +1,11 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 using Xunit;
 
 /// <summary>The Menu scene: main menu, machine shop, mission list (jobs 1, 2, 3).</summary>
 public class MenuTests
 {
     private static int Pref(string key) { return PlayerPrefs.GetInt(key, -1); }
-
-    private static bool Pressable(string name) { return Host.Find(name).GetComponent<Button>().interactable; }
 
     [Fact]
     public void MainMenuHidesLoadingSwitchesPanelsAndPlays()
@@ -109,12 +106,12 @@ public class MenuTests
     {
         Play.Start("Menu", ("missionStars0", 2));
         Play.Do("click MissionsButton");
-        Assert.False(Pressable("Mission1"));
+        Assert.False(Play.Pressable("Mission1"));
         Assert.True(Play.Shown("Mission0Star1") && !Play.Shown("Mission0Star2") && Play.Shown("Mission0NoStar2"));
         PlayerPrefs.SetInt("mission0", 1);
         PlayerPrefs.SetInt("missionStars0", 3);
         Play.Do("click CloseMissionsButton", "click MissionsButton");
-        Assert.True(Pressable("Mission1") && !Play.Shown("Lock1") && !Pressable("Mission2"));
+        Assert.True(Play.Pressable("Mission1") && !Play.Shown("Lock1") && !Play.Pressable("Mission2"));
         Assert.True(Play.Shown("Mission0Star2") && !Play.Shown("Mission0NoStar2") && !Play.Shown("Mission1Star0"));
     }
 }

@@ -20,8 +20,6 @@ public class MissionTests
 
     private static float Height(string order) { return Host.Find(order + "(Clone)").transform.position.y; }
 
-    private static bool Pressable(string name) { return Host.Find(name).GetComponent<Button>().interactable; }
-
     [Fact]
     public void MissionWonWithGoldServeAndMissOpensNextMission()
     {
@@ -77,10 +75,10 @@ public class MissionTests
         Assert.InRange(Height("Pizza"), 1.14f, 1.16f);
         Play.Do("click Slot4");
         Assert.Equal("150", Play.Text("Money"));
-        Assert.False(Pressable("MoreMoneyButton") || Pressable("SlowMoButton"));
+        Assert.False(Play.Pressable("MoreMoneyButton") || Play.Pressable("SlowMoButton"));
         Play.Do("wait 7.5");
-        Assert.True(Pressable("SlowMoButton"));
-        Assert.False(Pressable("MoreMoneyButton"));
+        Assert.True(Play.Pressable("SlowMoButton"));
+        Assert.False(Play.Pressable("MoreMoneyButton"));
         Assert.Empty(Engine.Exceptions);
     }
 

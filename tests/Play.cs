@@ -24,5 +24,7 @@ public static class Play
 
     public static bool Shown(string name) { return Host.Find(name) is GameObject go && go.activeInHierarchy; }
 
+    public static bool Pressable(string name) { return Host.Find(name).GetComponent<Button>().interactable; }
+
     public static bool Printed(string line) { return Engine.Log.Contains(line); }
 }
