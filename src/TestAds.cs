@@ -50,7 +50,8 @@ public class TestAds : MonoBehaviour
             "Не загружены данные по Crosspromo и Youtube\n";
         // The balance load in OnLoad hides the panel only after this flag is set.
         adsLoaded = true;
-        loadingPanel.SetActive(false);
+        if (balanceLoaded)
+            loadingPanel.SetActive(false);
     }
 
     private void OnLoad(string id, bool succsess)

@@ -51,6 +51,7 @@ public class TestAdsTests
     {
         Play.Start("TestAds");
         Play.Do("wait 0.1");
+        Kit.Obj("AudioManager").AddComponent<Managers.AudioManager>(); // one placed in the scene is found and set up
         Music("MenuMusic");
         Music("MenuMusic");
         Assert.Single(Engine.Log, "music: MenuMusic");

@@ -21,7 +21,8 @@ namespace Managers
         private static Dictionary<string, AudioClip> audioClips;
 
         /// <summary>
-        /// Creates an AudioManager on first use if none is found in the scene.
+        /// Creates an AudioManager on first use if none is found in the scene, and sets up the one
+        /// found or made.
         /// </summary>
         static AudioManager Instance
         {
@@ -33,8 +34,8 @@ namespace Managers
                     if (instance == null)
                     {
                         instance = new GameObject("AudioManager").AddComponent<AudioManager>();
-                        instance.Init();
                     }
+                    instance.Init();
                 }
                 return instance;
             }
