@@ -82,8 +82,7 @@ public class ClawTests
     {
         GameTests.Start(("isFirstBall", 0));
         Play.Do("tap HookCommonToken", "wait 1.1");
-        Engine.Rolls.Enqueue(0); // caught, then a hold roll above every hold chance of the common token
-        Engine.Rolls.Enqueue(99);
+        Play.Rolls(0, 99); // caught, then a hold roll above every hold chance of the common token
         Play.Do("tap HookButton", "wait 1.6");
         Assert.Equal(1, Held.childCount);
         Play.Do("wait 0.4");

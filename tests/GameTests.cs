@@ -15,7 +15,7 @@ public class GameTests
     private static void Pull(string token, int r)
     {
         Play.Do("tap " + token);
-        Engine.Rolls.Enqueue(r);
+        Play.Rolls(r);
         Play.Do("tap MachineLever", "wait 2.1");
     }
 

@@ -13,18 +13,13 @@ public class MissionTests
         for (int i = 0; i < n; i++) Play.Do("click TokenButton");
     }
 
-    private static void Rolls(params float[] rolls)
-    {
-        foreach (float r in rolls) Engine.Rolls.Enqueue(r);
-    }
-
     private static float Height(string order) { return Host.Find(order + "(Clone)").transform.position.y; }
 
     [Fact]
     public void MissionWonWithGoldServeAndMissOpensNextMission()
     {
         Play.Start("Mission", Done);
-        Rolls(99, 99);
+        Play.Rolls(99, 99);
         Tokens(4);
         Play.Do("wait 2.5", "click Slot0");
         Assert.Equal("120", Play.Text("Money"));
@@ -66,7 +61,7 @@ public class MissionTests
     {
         // Mission 5 orders Cake (4 tokens), then Pizza (3).
         Play.Start("Mission", Done, ("selectedMission", 5), ("bonusLvl2", 10));
-        Rolls(99, 99);
+        Play.Rolls(99, 99);
         Tokens(4);
         Play.Do("click MoreMoneyButton", "click OneTokenButton", "wait 2.5", "click Slot5");
         Assert.Equal("140", Play.Text("Money"));
@@ -95,7 +90,7 @@ public class MissionTests
         Play.Do("click Slot0");
         Assert.True(Play.Shown("Tutor2") && Play.Shown("RepairButton"));
         Assert.Equal("1", Play.Text("TokensLoaded"));
-        Rolls(99);
+        Play.Rolls(99);
         Play.Do("click RepairButton", "wait 0.6");
         Assert.False(Play.Shown("RepairButton") || Play.Shown("Tutor2"));
         Play.Do("wait 1", "click Slot0");
@@ -108,7 +103,7 @@ public class MissionTests
     {
         // Mission 19 orders Fries first; its green zone spans 0.895 to 1.105.
         Play.Start("Mission", Done, ("selectedMission", 19));
-        Rolls(99, 99, 99);
+        Play.Rolls(99, 99, 99);
         Tokens(3);
         Play.Do("wait 1.1", "click Slot1");
         Assert.Equal("2", Play.Text("TokensLoaded"));
@@ -129,17 +124,17 @@ public class MissionTests
     {
         Play.Start("Mission", Done);
         Tokens(2);
-        Rolls(9);
+        Play.Rolls(9);
         Play.Do("wait 1", "click Slot0");
         Assert.True(Play.Shown("RepairButton"));
         Assert.Equal("2", Play.Text("TokensLoaded"));
-        Rolls(80);
+        Play.Rolls(80);
         Play.Do("click RepairButton", "wait 1.1");
         Assert.True(Play.Shown("RepairButton"));
-        Rolls(79);
+        Play.Rolls(79);
         Play.Do("click RepairButton", "wait 0.6");
         Assert.False(Play.Shown("RepairButton"));
-        Rolls(10);
+        Play.Rolls(10);
         Play.Do("click Slot0");
         Assert.False(Play.Shown("RepairButton"));
         Assert.Equal("1", Play.Text("TokensLoaded"));

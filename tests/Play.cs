@@ -20,6 +20,12 @@ public static class Play
         foreach (string line in lines) Host.Run(line);
     }
 
+    /// <summary>Values that Random.Range returns next.</summary>
+    public static void Rolls(params float[] rolls)
+    {
+        foreach (float r in rolls) Engine.Rolls.Enqueue(r);
+    }
+
     public static string Text(string name) { return Host.Find(name).GetComponent<Text>().text; }
 
     public static bool Shown(string name) { return Host.Find(name) is GameObject go && go.activeInHierarchy; }

@@ -193,17 +193,7 @@ namespace UnityEngine
             {
                 if (isEnabled == value) return;
                 isEnabled = value;
-                if (!awoken || !owner.activeInHierarchy) return;
-                if (value && !live)
-                {
-                    live = true;
-                    Engine.Message(this, "OnEnable");
-                }
-                else if (!value && live)
-                {
-                    live = false;
-                    Engine.Message(this, "OnDisable");
-                }
+                if (awoken && owner.activeInHierarchy) Engine.SetLive(this, value);
             }
         }
     }
