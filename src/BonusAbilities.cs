@@ -30,11 +30,11 @@ public class BonusAbilities : MonoBehaviour
     {
         // Saved levels under "bonusLvl0" to "bonusLvl2" index LevelsCooldowns, so each must stay
         // below its length.
-        moremoneyCurLevel = PlayerPrefs.GetInt("bonusLvl" + 0.ToString(), 0);
+        moremoneyCurLevel = PlayerPrefs.GetInt("bonusLvl0", 0);
         moremoneyButton.cooldown = LevelsCooldowns[moremoneyCurLevel];
-        oneTokenCurLevel = PlayerPrefs.GetInt("bonusLvl" + 1.ToString(), 0);
+        oneTokenCurLevel = PlayerPrefs.GetInt("bonusLvl1", 0);
         oneTokenButton.cooldown = LevelsCooldowns[oneTokenCurLevel];
-        slowmoCurLevel = PlayerPrefs.GetInt("bonusLvl" + 2.ToString(), 0);
+        slowmoCurLevel = PlayerPrefs.GetInt("bonusLvl2", 0);
         slowmoButton.cooldown = LevelsCooldowns[slowmoCurLevel];
     }
 

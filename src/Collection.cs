@@ -114,8 +114,7 @@ public class Collection : MonoBehaviour
     public void ShowPageWhereIndex(int id)
     {
         // Example: item 9 with 4 per page is on page 2.
-        int pageWhereItem = Mathf.FloorToInt((float)id / (float)itemsPerPage);
-        currentViewedPage = pageWhereItem;
+        currentViewedPage = Mathf.FloorToInt((float)id / itemsPerPage);
         UpdateUI();
     }
 }

@@ -188,20 +188,17 @@ public class Machine : MonoBehaviour
         switch (toyType)
         {
             case 0:
-                ItemList.Item curItem = ItemList.instance.commonItems[Random.Range(0, ItemList.instance.commonItems.Count)];
-                typeId = curItem.id;
+                typeId = ItemList.instance.commonItems[Random.Range(0, ItemList.instance.commonItems.Count)].id;
                 // Small sideways jitter keeps spawned capsules from landing exactly on one
                 // another.
                 resultCapsule = Instantiate(commonCapsule, deleiveryZoneSpawnPoint.position + Vector3.right * Random.Range(-0.1f, 0.1f), Quaternion.identity);
                 break;
             case 1:
-                ItemList.Item curItem1 = ItemList.instance.uncommonItems[Random.Range(0, ItemList.instance.uncommonItems.Count)];
-                typeId = curItem1.id;
+                typeId = ItemList.instance.uncommonItems[Random.Range(0, ItemList.instance.uncommonItems.Count)].id;
                 resultCapsule = Instantiate(uncommonCapsule, deleiveryZoneSpawnPoint.position + Vector3.right * Random.Range(-0.1f, 0.1f), Quaternion.identity);
                 break;
             case 2:
-                ItemList.Item curItem2 = ItemList.instance.rareItems[Random.Range(0, ItemList.instance.rareItems.Count)];
-                typeId = curItem2.id;
+                typeId = ItemList.instance.rareItems[Random.Range(0, ItemList.instance.rareItems.Count)].id;
                 resultCapsule = Instantiate(rareCapsule, deleiveryZoneSpawnPoint.position + Vector3.right * Random.Range(-0.1f, 0.1f), Quaternion.identity);
                 break;
             case 3:

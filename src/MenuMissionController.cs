@@ -24,7 +24,7 @@ public class MenuMissionController : MonoBehaviour
             // A mission opens only once the previous one is saved as "mission"+(i-1) == 1; mission
             // 0 is always open.
             if (i != 0)
-                missionInfos[i].isOpen = PlayerPrefs.GetInt("mission" + (i - 1), 0) == 1 ? true : false;
+                missionInfos[i].isOpen = PlayerPrefs.GetInt("mission" + (i - 1), 0) == 1;
             else
                 missionInfos[i].isOpen = true;
         }

@@ -46,9 +46,9 @@ public class Shop : MonoBehaviour {
         {
             // Item 0 defaults to bought, so a new player always owns at least one machine.
             if (i > 0)
-                items[i].isBought = PlayerPrefs.GetInt("itemBuyed" + i, 0) > 0 ? true : false;
+                items[i].isBought = PlayerPrefs.GetInt("itemBuyed" + i, 0) > 0;
             else
-                items[i].isBought = PlayerPrefs.GetInt("itemBuyed" + i, 1) > 0 ? true : false;
+                items[i].isBought = PlayerPrefs.GetInt("itemBuyed" + i, 1) > 0;
         }
         for (int i = 0; i < bonuses.Length; i++)
         {

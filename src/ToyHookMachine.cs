@@ -40,13 +40,13 @@ public class ToyHookMachine : Machine
     private void Awake()
     {
         grabberStartPosition = grabber.transform.position;
-        hookBaseStartPosition = hookBase.transform.position;
+        hookBaseStartPosition = hookBase.position;
     }
 
     private void ReturnHookToStartPosition()
     {
         grabber.transform.position = grabberStartPosition;
-        hookBase.transform.position = hookBaseStartPosition;
+        hookBase.position = hookBaseStartPosition;
     }
 
     public override void ActivateMachine()
@@ -124,7 +124,7 @@ public class ToyHookMachine : Machine
         {
             if(grabber.canBeUsed)
             {
-                if (grabber.isCapsuleCaptured == true)
+                if (grabber.isCapsuleCaptured)
                 {
                     grabber.RelaxClaws();
                 }

@@ -122,8 +122,6 @@ public class UI_GameController : MonoBehaviour {
             if (i < PlayerHP.instance.hp)
             {
                 winActiveStars[i].SetActive(true);
-                int temp = PlayerPrefs.GetInt("missionStars" + selMission, 0);
-
             }
         }
     }
