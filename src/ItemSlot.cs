@@ -23,10 +23,10 @@ public class ItemSlot : MonoBehaviour
         id = newId;
     }
 
-    public void RefreshSlot(int new_count, Texture text)
+    public void RefreshSlot(int new_count, Texture texture)
     {
         countText.text = "x" + new_count;
-        rawImage.texture = text;
+        rawImage.texture = texture;
         count = new_count;
         // Owned items show fully opaque and clickable. At zero they show half transparent and the
         // button is disabled.

@@ -22,7 +22,7 @@ public class MenuController : MonoBehaviour
         GBNHZinit.AddOnLoadListener(LoadingCallback);
     }
 
-    private void LoadingCallback(bool obj)
+    private void LoadingCallback(bool ok)
     {
         loadingPanel.SetActive(false);
     }

@@ -52,9 +52,9 @@ public class Token : MonoBehaviour {
     /// Type is 0 common, 1 rare, 2 legend. Counts are not clamped, so spending more than held gives
     /// a negative count, which is saved.
     /// </summary>
-    public void SpentToken(int Type, int amount = 1)
+    public void SpentToken(int type, int amount = 1)
     {
-        switch (Type)
+        switch (type)
         {
             case 0:
                 commonCount -= amount;
@@ -99,9 +99,9 @@ public class Token : MonoBehaviour {
         }
     }
 
-    public int GetTokenCount(int Type)
+    public int GetTokenCount(int type)
     {
-        switch (Type)
+        switch (type)
         {
             case 0:
                 return commonCount;

@@ -101,10 +101,10 @@ public class UI_GameController : MonoBehaviour {
         // A value of 1 marks the mission as completed, whatever the star count.
         PlayerPrefs.SetInt("mission" + selMission, 1);
 
-        int oldParkedMonsters = PlayerPrefs.GetInt("missionStars" + selMission, 0);
+        int savedStars = PlayerPrefs.GetInt("missionStars" + selMission, 0);
         // Only the best result is kept. For example, with 2 stars stored, an hp of 3 saves 3,
         // while an hp of 1 keeps 2.
-        if (PlayerHP.instance.hp > oldParkedMonsters)
+        if (PlayerHP.instance.hp > savedStars)
         {
             //сохраняем кол-во звёзд
             PlayerPrefs.SetInt("missionStars" + selMission, PlayerHP.instance.hp);
