@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The Game scene's claw machine (job 10): the claw starts at (-2.1, 2.5, 3.1) over a ball, the drop zone is at (-2.6, 2.5, 2.7).</summary>
+/// <summary>The Game scene's claw machine: the claw starts at (-2.1, 2.5, 3.1) over a ball, the drop zone is at (-2.6, 2.5, 2.7).</summary>
 public class ClawTests
 {
     private static readonly string[] Qualities = { "Common", "Uncommon", "Rare", "Legendary" };
